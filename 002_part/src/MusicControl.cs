@@ -110,7 +110,7 @@ public class MusicControl : MonoBehaviour
     public AudioClip w9L10;
     /// <summary>
     /// Played in "Level Select". Arriving there from a scene with a different clip also sets the
-    /// saved "Mute" preference to 0.
+    /// saved "MuteSetting" preference to 0.
     /// </summary>
     public AudioClip levelSelect;
     /// <summary>
@@ -1283,7 +1283,7 @@ public class MusicControl : MonoBehaviour
                 // muting while Level Select is open holds until the player leaves and comes back.
                 // If levelSelect is the same asset as the clip already loaded, arrival does not
                 // clear it.
-                PlayerPrefs.SetInt("Mute", 0);
+                PlayerPrefs.SetInt("MuteSetting", 0);
 
                 a.clip = levelSelect;
 

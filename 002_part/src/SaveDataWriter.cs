@@ -49,7 +49,7 @@ public class SaveDataWriter : MonoBehaviour
 		Debug.Log("Save data progress checked.");
 	}
 
-	public void OnApplicationExit ()
+	public void OnApplicationQuit ()
 	{
 		SaveProgress();
 	}

@@ -49,7 +49,7 @@ public class SettingsScreenScript : MonoBehaviour
             PlayerPrefs.SetInt("CompanionBloomSetting", 1);
             PlayerPrefs.SetInt("CompanionSunShaftSetting", 1);
             PlayerPrefs.SetInt("LightDetailSetting", 4);
-            PlayerPrefs.SetInt("Mute", 0);
+            PlayerPrefs.SetInt("MuteSetting", 0);
             PlayerPrefs.SetInt("MainVolumeSetting", 100);
             PlayerPrefs.SetInt("MenuAnimationsSetting", 1);
             // Desktop-only keys are skipped on mobile, because those builds have no resolution,

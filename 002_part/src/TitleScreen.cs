@@ -531,10 +531,7 @@ public class TitleScreen : MonoBehaviour {
 		}
 		
 		while (Mathf.Round(worldInfo.localPosition.x) > 200){
-			// This Lerp is not scaled by Time.deltaTime, so for any menuAnimationSpeed of 1 or
-			// more t clamps to 1. worldInfo then jumps to 200 in a single frame instead of easing
-			// in.
-			var valueX0 = Mathf.Lerp(worldInfo.localPosition.x, 200, menuAnimationSpeed);
+			var valueX0 = Mathf.Lerp(worldInfo.localPosition.x, 200, menuAnimationSpeed * Time.deltaTime);
 			worldInfo.localPosition = new Vector3(valueX0, worldInfo.localPosition.y, worldInfo.localPosition.z);
 			
 			yield return new WaitForEndOfFrame();
@@ -559,7 +556,7 @@ public class TitleScreen : MonoBehaviour {
 		GameObject.Find("Level Select Canvas").GetComponent<UIColors>().changeBackgroundColor = false;
 		
 		//Switch to default level pack.
-		if (levelSelectCanvas.GetComponent<LevelSelectMenu>().pack != 1){
+		if (levelSelectCanvas.GetComponent<LevelSelectMenu>().pack != 0){
 			//We don’t always want to switch to the normal pack upon entering Level Select
 			//And this offset has it’s own animation...
 			yield return StartCoroutine(SelectDefaultPackReal());

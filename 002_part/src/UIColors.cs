@@ -209,14 +209,14 @@ public class UIColors : MonoBehaviour
 
 		world1CompanionImage.color = Color.Lerp(world1CompanionImage.color, currentColor, fadeSpeed);
 
-		world2CompanionImage.color = Color.Lerp(world1CompanionImage.color, currentColor, fadeSpeed);
-		world3CompanionImage.color = Color.Lerp(world1CompanionImage.color, currentColor, fadeSpeed);
+		world2CompanionImage.color = Color.Lerp(world2CompanionImage.color, currentColor, fadeSpeed);
+		world3CompanionImage.color = Color.Lerp(world3CompanionImage.color, currentColor, fadeSpeed);
 
 		// The secondary colour goes to the backgrounds, and the primary colour goes to buttons and
 		// tiles.
 		worldSelectBackground.color = Color.Lerp(worldSelectBackground.color, currentColorSecondary, fadeSpeed);
-		worldSelectBackgroundCompanion.color = Color.Lerp(worldSelectBackground.color, currentColorSecondary, fadeSpeed);
-		worldSelectBackgroundReset.color = Color.Lerp(worldSelectBackground.color, currentColorSecondary, fadeSpeed);
+		worldSelectBackgroundCompanion.color = Color.Lerp(worldSelectBackgroundCompanion.color, currentColorSecondary, fadeSpeed);
+		worldSelectBackgroundReset.color = Color.Lerp(worldSelectBackgroundReset.color, currentColorSecondary, fadeSpeed);
 		packSelectBackground.color = Color.Lerp(packSelectBackground.color, currentColorSecondary, fadeSpeed);
 
 		levelPack0ButtonImage.color = Color.Lerp(levelPack0ButtonImage.color, currentColor, fadeSpeed);
@@ -290,8 +290,8 @@ public class UIColors : MonoBehaviour
 				// colour.
 				if (GameObject.Find("Level Select Canvas").GetComponent<LevelSelectMenu>().world < 40) { GameObject.Find("Level Select Canvas").GetComponent<LevelSelectMenu>().world = 40; }
 				if (GameObject.Find("Level Select Canvas").GetComponent<LevelSelectMenu>().world == 40) {
-					currentColor = packColor1;
-					currentColorSecondary = packColor1Secondary;
+					currentColor = packColor2;
+					currentColorSecondary = packColor2Secondary;
 				}
 			} 
 
