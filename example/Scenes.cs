@@ -211,6 +211,7 @@ public static class Scenes
 		Make("EventSystem", null, typeof(EventSystem));
 		Music(Make("Menu Music", null, typeof(AudioSource)), "Menu Music");
 		Make("Save Data Writer", null, typeof(SaveDataWriter));
+		Make("Achievement Check", null, typeof(AchievementCheckScript)); // after the writer: checks the loaded progress
 		Make("UI", null, typeof(GameJolt.UI.Manager));
 		for (int i = 1; i <= 3; i++) Make("Primary Color " + i, null, typeof(SpriteRenderer));
 
@@ -391,13 +392,14 @@ public static class Scenes
 		if (!lp2) Refs(door.GetComponent<ExitLevelDoor>(), "adsAndStuff", Host.Prefab("Ads And Stuff"));
 		Make("Door Top", exit, typeof(SpriteRenderer));
 
-		if (lp1) Make("Real Companion", null, typeof(RealCompanion));
+		if (lp1) Make("Real Companion", null, typeof(RealCompanion)).tag = "Companion";
 		if (scene == "LP2L1")
 		{
 			Text("Goodbye Text", canvas, 0);
 			Music(Make("Level Pack 2 Audio", null, typeof(AudioSource)), "Level Pack 2");
 		}
 		if (scene == "W9L10") FinalLevelPieces(canvas);
+		if (scene == "W2L7") { Make("Edge Cup Horisontal"); O("Checkpoint").AddComponent<CheckpointLogic>(); }
 	}
 
 	// W9L10: the ending. "Final Level" runs it when it meets the solid "Door" under "Final Door".

@@ -5,10 +5,8 @@ using UnityEngine.SceneManagement;
 [System.Serializable]
 public class BackgroundParticles : MonoBehaviour {
 	public void Start () {
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
 		for (int world = 1; world <= 8; world++) {
-			// Destroy is deferred until the frame ends, so the name can still be read here. Only
-			// objects named for worlds 1 to 8 are checked.
+			// Only objects named for worlds 1 to 8 are checked.
 			if (gameObject.name != "Background Particles W" + world) continue;
 			// particles of one world are removed in the levels of every other world
 			string sceneName = SceneManager.GetActiveScene().name;

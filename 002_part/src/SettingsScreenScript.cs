@@ -129,6 +129,8 @@ public class SettingsScreenScript : MonoBehaviour
         lightDetailDisplay = GameObject.Find("Cat Light Accuracy Display Text").GetComponent<Text>();
         mainVolumeDisplay = GameObject.Find("Main Volume Display Text").GetComponent<Text>();
         musicVolumeDisplay = GameObject.Find("Music Volume Display Text").GetComponent<Text>();
+        // Read before the dropdown's handler below writes "43Support" (see the remap at the end).
+        bool oldSave = !PlayerPrefs.HasKey("43Support");
         if (!Application.isMobilePlatform) {
             resolutionDropdown.value = PlayerPrefs.GetInt("ResolutionSetting");
             targetFPSSelector.value = PlayerPrefs.GetInt("TargetFPSSetting");
@@ -318,7 +320,7 @@ public class SettingsScreenScript : MonoBehaviour
         // A missing "43Support" key marks a save made before the 4:3 resolutions were added to the
         // dropdown. The old index is remapped onto the current list, for example old 2 becomes 4
         // and old 8 becomes 12. Writing the key afterwards makes the remap run only once.
-        if (!PlayerPrefs.HasKey("43Support") && !Application.isMobilePlatform) {
+        if (oldSave && !Application.isMobilePlatform) {
             // Indexes 0 and 1 map to themselves and are listed only to keep the table complete.
             // Indexes above 8 are left unchanged.
             if (resolutionDropdown.value == 0)
