@@ -83,7 +83,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time, deltaTime = Host.Step, timeScale = 1;
-		public static float fixedDeltaTime { get { return Host.Step; } }
 
 		internal static void Reset()
 		{

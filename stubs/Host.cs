@@ -154,7 +154,7 @@ namespace Stubs
 			{
 				if (!i.owner) { invokes.Remove(i); continue; }
 				if (Time.time + 1e-4f < i.at || !Live(i.owner.gameObject)) continue;
-				if (i.interval < 0) invokes.Remove(i); else i.at += i.interval;
+				i.at += i.interval;
 				Message(i.owner, i.method);
 			}
 			Resume(false);

@@ -66,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
@@ -103,17 +102,10 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value)
-		{
-			foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList())
-				World.Call(m, methodName, value == null ? new object[0] : new[] { value });
-		}
-
 		// An active object with exactly that name, in the loaded scene or among the kept ones.
 		public static GameObject Find(string name)
 		{
-			return World.objects.FirstOrDefault(g => g && !g.prefab && g.name == name && g.activeInHierarchy);
+			return World.objects.FirstOrDefault(g => g && !World.Root(g).prefab && g.name == name && g.activeInHierarchy);
 		}
 	}
 
@@ -157,9 +149,6 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		// A child by name ("a/b" goes down a path).
 		public Transform Find(string path)
@@ -184,7 +173,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction
@@ -213,13 +201,8 @@ namespace UnityEngine
 		// Runs the routine to its first yield at once; the rest follows frame by frame.
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartRoutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)World.Call(this, methodName, new object[0])); }
-		public void StopAllCoroutines() { World.routines.RemoveAll(r => r.owner == this); }
 
 		// On scaled time: nothing fires while Time.timeScale is 0.
-		public void Invoke(string methodName, float time) { World.invokes.Add(new World.Invocation { owner = this, method = methodName, at = Time.time + time, interval = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.invokes.Add(new World.Invocation { owner = this, method = methodName, at = Time.time + time, interval = repeatRate }); }
-		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }
