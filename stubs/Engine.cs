@@ -198,7 +198,7 @@ namespace UnityEngine
 		public static string[] GetJoystickNames() { return gamepad ? new[] { "Gamepad" } : new string[0]; }
 	}
 
-	// Int, float and string keys, kept in a file in persistentDataPath.
+	// Int and string keys, kept in a file in persistentDataPath.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> values = new Dictionary<string, object>();
@@ -212,26 +212,21 @@ namespace UnityEngine
 			foreach (JsonProperty p in JsonDocument.Parse(File.ReadAllText(FilePath)).RootElement.EnumerateObject())
 			{
 				if (p.Value.ValueKind == JsonValueKind.String) values[p.Name] = p.Value.GetString();
-				else if (p.Value.TryGetInt32(out int i) && !p.Value.GetRawText().Contains('.')) values[p.Name] = i;
-				else values[p.Name] = p.Value.GetSingle();
+				else values[p.Name] = p.Value.GetInt32();
 			}
 		}
 
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
-			// Floats keep a point so that they read back as floats.
-			string text = "{" + string.Join(",", values.Select(v => JsonSerializer.Serialize(v.Key) + ":" + (v.Value is float f ? f.ToString("0.0######", CultureInfo.InvariantCulture) : JsonSerializer.Serialize(v.Value)))) + "}";
-			File.WriteAllText(FilePath, text);
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 	}
 
