@@ -141,7 +141,7 @@ namespace Stubs
 			return g;
 		}
 
-		static bool Live(GameObject g) { return g && g.activeInHierarchy && !Root(g).prefab; }
+		internal static bool Live(GameObject g) { return g && g.activeInHierarchy && !Root(g).prefab; }
 
 		internal static void Frame()
 		{

@@ -105,7 +105,7 @@ namespace UnityEngine
 		// An active object with exactly that name, in the loaded scene or among the kept ones.
 		public static GameObject Find(string name)
 		{
-			return World.objects.FirstOrDefault(g => g && !World.Root(g).prefab && g.name == name && g.activeInHierarchy);
+			return World.objects.FirstOrDefault(g => g.name == name && World.Live(g));
 		}
 	}
 
