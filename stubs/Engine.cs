@@ -1,6 +1,6 @@
 // Stand-in for the engine's static services (Application, Screen, QualitySettings, Time, Input,
 // Event, PlayerPrefs, JsonUtility, Debug, Cursor, AudioListener) and their enums: the members the
-// scripts call, with the state and rules of shared/ENGINE.md.
+// scripts call, with their state and rules.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

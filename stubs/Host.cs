@@ -48,7 +48,7 @@ namespace Stubs
 			PlayerPrefs.Load();
 		}
 
-		// One frame (see shared/ENGINE.md, "Frames and time").
+		// One frame.
 		public static void Frame() { World.Frame(); }
 
 		// Frames for that many seconds (frame steps, whatever Time.timeScale is); stops on Quit.
@@ -75,12 +75,18 @@ namespace Stubs
 
 		// The contact physics would deliver between a and b: trigger messages on both sides when
 		// either has a trigger collider, else collision messages with that relative velocity.
-		// phase is "Enter", "Stay" or "Exit".
+		// phase is "Enter", "Stay" or "Exit". An object whose colliders are all disabled touches nothing.
 		public static void Touch(GameObject a, GameObject b, Vector2 relativeVelocity = default(Vector2), string phase = "Enter")
 		{
+			if (Off(a) || Off(b)) return;
 			bool trigger = IsTrigger(a) || IsTrigger(b);
 			Deliver(a, b, trigger, relativeVelocity, phase);
 			Deliver(b, a, trigger, relativeVelocity, phase);
+		}
+
+		static bool Off(GameObject g)
+		{
+			return g && g.components.OfType<Collider2D>().Any() && !g.components.OfType<Collider2D>().Any(c => c.enabled);
 		}
 
 		static bool IsTrigger(GameObject g) { return g.components.OfType<Collider2D>().Any(c => c.isTrigger); }

@@ -1,5 +1,5 @@
 // Stand-in for the engine's object model (UnityEngine.Object, GameObject, Component, Transform,
-// Behaviour, MonoBehaviour): the members the scripts call, with the rules of shared/ENGINE.md.
+// Behaviour, MonoBehaviour): the members the scripts call, with their rules.
 // No rendering and no physics: only the state the scripts read and write.
 using System;
 using System.Collections;

@@ -87,7 +87,8 @@ public class ControlsTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 9: right moves the bodies and stops them on release; liquid and back; jump and its pause.
+	// Job 9: right moves the bodies and stops them on release; steam into liquid and back, each in its
+	// own colour; jump and its pause.
 	[Fact]
 	public void TheKeysMoveSwitchFormAndJump()
 	{
@@ -99,13 +100,22 @@ public class ControlsTests : GameTest
 		Host.Frame();
 		Assert.All(Bodies(), b => Assert.Equal(0f, b.velocity.x));
 
+		// Steam, with liquid pressed too: the bodies stay steam, in steam's colour
 		PlayerLiquidControl[] liquids = Bodies().Select(b => b.GetComponent<PlayerLiquidControl>()).ToArray();
+		Host.Press("Space");
+		Host.Frame();
 		Host.Press("DownArrow");
 		Host.Frame();
-		Assert.All(liquids, l => Assert.Equal((0.9f, 0.5f, 5.5f), (l.objectCollider.radius, l.joint.distance, l.speed)));
+		Assert.All(liquids, l => Assert.Equal((0.35f, l.steamMetaColor), (l.joint.distance, l.colorToLerpTo)));
+		// Steam released with liquid held passes into liquid; steam tapped then changes nothing
+		Host.Release("Space");
+		Host.Run(0.1f);
+		Tap("Space");
+		Host.Run(0.2f);
+		Assert.All(liquids, l => Assert.Equal((0.9f, 0.5f, 5.5f, l.liquidMetaColor), (l.objectCollider.radius, l.joint.distance, l.speed, l.colorToLerpTo)));
 		Host.Release("DownArrow");
 		Host.Run(0.1f);
-		Assert.All(liquids, l => Assert.Equal((3f, 0.2f, 2f), (l.objectCollider.radius, l.joint.distance, l.speed)));
+		Assert.All(liquids, l => Assert.Equal((3f, 0.2f, 2f, PlayerLiquidControl.defaultColor), (l.objectCollider.radius, l.joint.distance, l.speed, l.colorToLerpTo)));
 
 		float[] before = Vy();
 		Tap("UpArrow");

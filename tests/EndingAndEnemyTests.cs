@@ -55,6 +55,9 @@ public class EndingAndEnemyTests : GameTest
 		}
 		Scenes.Touch("Liquid 0", "Door");
 		Host.Run(12);
+		// The fade turned the door's collider off, so a second touch starts no second fade
+		Scenes.Touch("Liquid 0", "Door");
+		Host.Frame();
 		Image cover = Scenes.Find("Loading Image").GetComponent<Image>();
 		Assert.True(cover.color.a >= 1 && cover.transform.localScale == Vector3.one);
 		Assert.True(Scenes.Find("Goodbye Text").GetComponent<Text>().color.a >= 1);

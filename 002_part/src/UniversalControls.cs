@@ -24,8 +24,8 @@ public class UniversalControls : MonoBehaviour
 	public bool leftHeld;
 	public bool rightHeld;
 	public bool jumpHeld;
-	public bool liquidHeld;
-	public bool steamHeld;
+	// The form the bodies are in: 0 none, 1 liquid, 2 steam
+	public int form;
 
 	public virtual void Start()
 	{
@@ -70,6 +70,9 @@ public class UniversalControls : MonoBehaviour
 		bool jumpPressed = controlAllowed && Pressed(pcm.jumpKeyboardKeyCode, pcm.jumpKeyboardKeyCodeSecondary, pcm.jumpButtonController);
 		bool liquid = controlAllowed && Held(pcm.liquidKeyboardKeyCode, pcm.liquidKeyboardKeyCodeSecondary, pcm.liquidButtonController);
 		bool steam = controlAllowed && Held(pcm.steamKeyboardKeyCode, pcm.steamKeyboardKeyCodeSecondary, pcm.steamButtonController);
+		// Liquid and steam exclude each other (PlayerLiquidControl.Update): a held form keeps the
+		// bodies in it, and releasing one while the other is held passes into the other
+		int next = form == 2 && steam ? 2 : liquid ? 1 : steam ? 2 : 0;
 
 		for (int i = 0; i < 9; i++)
 		{
@@ -86,19 +89,11 @@ public class UniversalControls : MonoBehaviour
 			}
 			body.isLiquid = liquid;
 			body.isSteam = steam;
-			// An ending form fades back to the default colour (tail and ears back), a starting one
-			// to its own colour
-			if ((liquidHeld && !liquid) || (steamHeld && !steam))
+			// A form entered fades to its own colour, one ended with no other form taking over back
+			// to the default colour (tail and ears back)
+			if (next != form)
 			{
-				body.LerpColors(PlayerLiquidControl.defaultColor, 1);
-			}
-			if (liquid && !liquidHeld)
-			{
-				body.LerpColors(body.liquidMetaColor, 0);
-			}
-			if (steam && !steamHeld)
-			{
-				body.LerpColors(body.steamMetaColor, 0);
+				body.LerpColors(next == 1 ? body.liquidMetaColor : next == 2 ? body.steamMetaColor : PlayerLiquidControl.defaultColor, next == 0 ? 1 : 0);
 			}
 		}
 
@@ -124,8 +119,7 @@ public class UniversalControls : MonoBehaviour
 
 		leftHeld = left;
 		rightHeld = right;
-		liquidHeld = liquid;
-		steamHeld = steam;
+		form = next;
 	}
 
 	// Blocks jumping for a short moment, then allows it again
