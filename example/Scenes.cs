@@ -377,8 +377,9 @@ public static class Scenes
 			liquid.tag = "Player";
 			At(liquid, i * 0.1f, 0);
 			liquid.GetComponent<AudioSource>().clip = Clip("Jump");
-			Clips(liquid.GetComponent<PlayerLiquidControl>());
-			Refs(liquid.GetComponent<PlayerLiquidControl>(), "liquidMetaColor", new Color(0.2f, 0.4f, 1), "liquidColor", new Color(0.3f, 0.6f, 1),
+			PlayerLiquidControl control = liquid.GetComponent<PlayerLiquidControl>();
+			Clips(control);
+			Refs(control, "liquidMetaColor", new Color(0.2f, 0.4f, 1), "liquidColor", new Color(0.3f, 0.6f, 1),
 				"steamMetaColor", new Color(0.8f, 0.8f, 0.8f, 0.6f), "steamColor", new Color(0.9f, 0.9f, 0.9f, 0.5f));
 		}
 		foreach (string part in new[] { "Tail", "Ear Left", "Ear Right", "Face", "Color Lerper" }) Make(part, player, typeof(SpriteRenderer));

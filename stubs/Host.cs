@@ -75,7 +75,8 @@ namespace Stubs
 
 		// The contact physics would deliver between a and b: trigger messages on both sides when
 		// either has a trigger collider, else collision messages with that relative velocity.
-		// phase is "Enter", "Stay" or "Exit". An object whose colliders are all disabled touches nothing.
+		// phase is "Enter", "Stay" or "Exit". An object whose colliders are all disabled touches
+		// nothing.
 		public static void Touch(GameObject a, GameObject b, Vector2 relativeVelocity = default(Vector2), string phase = "Enter")
 		{
 			if (Off(a) || Off(b)) return;
@@ -86,7 +87,8 @@ namespace Stubs
 
 		static bool Off(GameObject g)
 		{
-			return g && g.components.OfType<Collider2D>().Any() && !g.components.OfType<Collider2D>().Any(c => c.enabled);
+			List<Collider2D> colliders = g ? g.components.OfType<Collider2D>().ToList() : new List<Collider2D>();
+			return colliders.Count > 0 && colliders.All(c => !c.enabled);
 		}
 
 		static bool IsTrigger(GameObject g) { return g.components.OfType<Collider2D>().Any(c => c.isTrigger); }
