@@ -59,6 +59,7 @@ public class ControlsTests : GameTest
 	}
 
 	// Job 5: the controller group, a gamepad button rebound (labelled for the platform), and back.
+	// A key press keeps the binding, and a second row clicked while one waits is ignored.
 	[Fact]
 	public void AGamepadButtonIsReboundInTheControllerGroup()
 	{
@@ -70,10 +71,27 @@ public class ControlsTests : GameTest
 		Assert.Equal("A", Label("Jump Controller Text"));
 		Assert.True(Scenes.Click("Jump Controller Parent"));
 		Host.Frame();
+		Tap("J");
+		Assert.Equal("A", Label("Jump Controller Text"));
+		Assert.Equal("joystick button 0", PlayerPrefs.GetString("JumpButtonController", "joystick button 0"));
+		Assert.True(Scenes.Click("Jump Controller Parent"));
+		Host.Frame();
+		Assert.True(Scenes.Click("Liquid Controller Parent"));
+		Host.Frame();
 		Tap("joystick button 3");
 		Assert.Equal("Y", Label("Jump Controller Text"));
+		Assert.Equal("B", Label("Liquid Controller Text"));
 		Assert.Equal("joystick button 3", PlayerPrefs.GetString("JumpButtonController"));
 		Assert.True(Scenes.Find("Jump Controller Parent").GetComponent<Button>().interactable);
+		Assert.True(Scenes.Find("Liquid Controller Parent").GetComponent<Button>().interactable);
+		// On macOS the face buttons are 16 to 19
+		Host.Platform = RuntimePlatform.OSXPlayer;
+		Assert.True(Scenes.Click("Liquid Controller Parent"));
+		Host.Frame();
+		Tap("joystick button 16");
+		Assert.Equal("A", Label("Liquid Controller Text"));
+		Assert.Equal("joystick button 16", PlayerPrefs.GetString("LiquidButtonController"));
+		Host.Platform = RuntimePlatform.LinuxPlayer;
 		Scenes.Click("Select Keyboard Mappings Button");
 		Assert.NotNull(GameObject.Find("Keyboard Stuff"));
 		Assert.Null(GameObject.Find("Controller Stuff"));

@@ -142,7 +142,8 @@ public class EndingAndEnemyTests : GameTest
 	}
 
 	// Job 12: a turn blocks another for 0.1 s; other enemies and buttons turn it too; its switch
-	// trigger turns it at a floor, once per floor; a hazard kill is not the player's.
+	// trigger turns it at a floor, once per floor, and once at a corner however long it stays
+	// there; a hazard kill is not the player's.
 	[Fact]
 	public void EnemyTurnRules()
 	{
@@ -167,11 +168,21 @@ public class EndingAndEnemyTests : GameTest
 		Scenes.Touch("Enemy", "Button");
 		Assert.False(enemy.goingLeft);
 		Host.Run(0.1f);
-		Scenes.Touch("Enemy Switch", "Floor", default(Vector2), "Stay");
+		Scenes.Touch("Enemy Switch", "Floor");
 		Assert.True(enemy.goingLeft);
 		Host.Run(0.1f);
-		Scenes.Touch("Enemy Switch", "Floor", default(Vector2), "Stay");
+		Scenes.Touch("Enemy Switch", "Floor");
 		Assert.True(enemy.goingLeft);
+		Host.Run(0.1f);
+		Scenes.Touch("Enemy Switch", "Wall");
+		Scenes.Touch("Enemy Switch", "Floor");
+		for (int i = 0; i < 25; i++)
+		{
+			Scenes.Touch("Enemy Switch", "Wall", default(Vector2), "Stay");
+			Scenes.Touch("Enemy Switch", "Floor", default(Vector2), "Stay");
+			Host.Frame();
+			Assert.False(enemy.goingLeft);
+		}
 
 		Scenes.Touch("Enemy", "Spikes");
 		Host.Run(0.4f);

@@ -172,6 +172,12 @@ public class LevelObjectTests : GameTest
 		Host.Frame();
 		Host.Release("UpArrow");
 		Assert.False(jump.isPlaying);
+		// The block is a short one, not held while the floor stays gone
+		Host.Run(0.3f);
+		Host.Press("UpArrow");
+		Host.Frame();
+		Host.Release("UpArrow");
+		Assert.True(jump.isPlaying);
 
 		Host.Run(DisappearingFloor.waitTime - 0.8f + 1.2f);
 		Assert.True(floor.GetComponent<SpriteRenderer>().color.a >= 1);
@@ -219,7 +225,30 @@ public class LevelObjectTests : GameTest
 		Host.Run(0.6f);
 		Assert.Null(Scenes.Find("Falling Box(Clone)"));
 		Assert.Equal(1, Scenes.Find("Companion").GetComponent<SpriteRenderer>().color.a);
+
+		// Spawns turned off: nothing more comes
+		spawner.allowSpawns = false;
+		UnityEngine.Object.Destroy(Scenes.Find("Buildup(Clone)"));
+		Host.Run(5);
+		Assert.Null(Scenes.Find("Buildup(Clone)"));
+		Assert.Null(Scenes.Find("Falling Box(Clone)"));
 		Assert.Empty(Errors);
+	}
+
+	// Job 13: a wall decoration tilts itself by 0 to 79 degrees and drops its script.
+	[Fact]
+	public void WallDecorationsTiltUpTo79Degrees()
+	{
+		Start("W1L3");
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject decoration = Make("Decoration " + i, null, typeof(WallDecoration));
+			Host.Frame();
+			Quaternion q = decoration.transform.rotation;
+			double angle = 2 * Math.Acos(q.w / Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w)) * 180 / Math.PI;
+			Assert.InRange(angle, 0, 79.01);
+			Assert.Null(decoration.GetComponent<WallDecoration>());
+		}
 	}
 
 	// Job 14: a world's background particles stay in its own levels, go elsewhere; ColorChanger

@@ -109,31 +109,27 @@ public class LevelPlayTests : GameTest
 	}
 
 	// Job 12: an LP1Enemy that runs into the companion takes 5 of its time, a super one 10
-	// (and is bigger).
+	// (and is bigger and faster, while the other keeps its speed).
 	[Fact]
 	public void LP1EnemyTakesTimeFromTheCompanion()
 	{
 		Start("LP1L1");
-		try
-		{
-			RealCompanion companion = Scenes.Find("Real Companion").GetComponent<RealCompanion>();
-			companion.timeLeft = 60;
-			Scenes.Make("Enemy A", null, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(LP1Enemy));
-			Host.Frame();
-			Scenes.Touch("LP1 Enemy", "Real Companion");
-			Assert.Equal(55, companion.timeLeft);
-			Object.Destroy(Scenes.Find("LP1 Enemy"));
-			Scenes.Make("Enemy B", null, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(LP1Enemy)).GetComponent<LP1Enemy>().superMode = true;
-			Host.Frame();
-			Assert.Equal(16, Scenes.Find("LP1 Enemy").transform.localScale.x);
-			Scenes.Touch("LP1 Enemy", "Real Companion");
-			Assert.Equal(45, companion.timeLeft);
-			Assert.Empty(Errors);
-		}
-		finally
-		{
-			// The super enemy raised the speed all LP1 enemies share
-			LP1Enemy.speed = 0.08f;
-		}
+		RealCompanion companion = Scenes.Find("Real Companion").GetComponent<RealCompanion>();
+		companion.timeLeft = 60;
+		Transform normal = Scenes.Make("Enemy A", null, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(LP1Enemy)).transform;
+		Host.Frame();
+		Scenes.Touch("LP1 Enemy", "Real Companion");
+		Assert.Equal(55, companion.timeLeft);
+		GameObject superEnemy = Scenes.Make("Enemy B", null, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(LP1Enemy));
+		superEnemy.GetComponent<LP1Enemy>().superMode = true;
+		Host.Frame();
+		Assert.Equal(16, superEnemy.transform.localScale.x);
+		Host.Touch(superEnemy, companion.gameObject);
+		Assert.Equal(45, companion.timeLeft);
+		float x = normal.position.x, superX = superEnemy.transform.position.x;
+		Host.Run(1);
+		Assert.Equal(x - 50 * 0.08f, normal.position.x, 3);
+		Assert.Equal(superX - 50 * 0.24f, superEnemy.transform.position.x, 3);
+		Assert.Empty(Errors);
 	}
 }

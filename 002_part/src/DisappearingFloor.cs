@@ -44,12 +44,12 @@ public class DisappearingFloor : MonoBehaviour
                 // The collider goes off only once fully invisible, so the floor still holds
                 // whatever stands on it while it fades.
                 gameObject.GetComponent<BoxCollider2D>().enabled = false; //need this here as coroutine would disable jump for user for a few seconds, if it couldn't see this
-                // This check runs every physics step while the floor stays invisible, so a new
-                // DisableJump coroutine starts each step for as long as the player caused the
-                // fade.
+                // Cleared once the jump is blocked, so one DisableJump starts for each player
+                // touch, not one every step while the floor stays invisible.
                 if (latestCollisionIsPlayer == true) //new loop only runs if a user has touched the disapearing floor, not a companion.
                 {
                     StartCoroutine(canvas.GetComponent<UniversalControls>().DisableJump()); //starts a coroutine function that runs the rest of the script after a specified amount of time. in this case disables jump
+                    latestCollisionIsPlayer = false;
                 }
             }
         }

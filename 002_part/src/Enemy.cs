@@ -198,17 +198,18 @@ public class Enemy : MonoBehaviour
         // Destroy left and right colliders
         if (transform)
         {
-            // transform.Find returns null when the child is absent, so on a repeated Death call
-            // the .gameObject access throws.
-            if (transform.Find("Enemy Left Collider").gameObject)
+            // transform.Find returns null when the child is already gone, as on a repeated Death
+            // call.
+            if (transform.Find("Enemy Left Collider"))
                 Destroy(transform.Find("Enemy Left Collider").gameObject);
 
-            if (transform.Find("Enemy Right Collider").gameObject)
+            if (transform.Find("Enemy Right Collider"))
                 Destroy(transform.Find("Enemy Right Collider").gameObject);
         }
 
         // Destroy shadow colliders
-        Destroy(transform.Find("Enemy Shadow Colliders").gameObject);
+        if (transform.Find("Enemy Shadow Colliders"))
+            Destroy(transform.Find("Enemy Shadow Colliders").gameObject);
 
         // Wait until finish function at this point
         if (dying == false)

@@ -32,12 +32,12 @@ public class EnemySwitch : MonoBehaviour
             Debug.LogError(enemyTypeNotValid);
 	}
 		
-	// OnTriggerStay2D (Collider2D t)
+	// OnTriggerEnter2D (Collider2D t)
 	// Purpose - Check and enemy switch directions
-	void OnTriggerStay2D(Collider2D t)
+	void OnTriggerEnter2D(Collider2D t)
     {
-        // The same object only triggers a switch once in a row, so staying inside one trigger does
-        // not flip the enemy every frame.
+        // Checked on entry, so staying inside one or several objects does not flip the enemy again;
+        // the same object only triggers a switch once in a row.
         if (t.gameObject != lastCollision)
         {
             // Recorded before the tag checks, so untagged objects also reset the repeat guard.

@@ -23,7 +23,8 @@ public class KeyMappingScreen : MonoBehaviour
 
 	/// <summary>
 	/// Set by SelectKeyMapping or SelectButtonMapping, then read by the waiting coroutine and by
-	/// ChangeKeyMapping to decide which binding and which button to touch.
+	/// ChangeKeyMapping to decide which binding and which button to touch. Cleared when the
+	/// capture ends; until then another selection is ignored.
 	/// </summary>
 	public string selectedMapping = "";
 	/// <summary>
@@ -199,6 +200,7 @@ public class KeyMappingScreen : MonoBehaviour
 	/// </summary>
 	public virtual void SelectKeyMapping(string mappingToChange)
 	{
+		if (selectedMapping != "") return;
 		selectedMapping = mappingToChange;
 		StartCoroutine(WaitForKeyPress());
 	}
@@ -209,6 +211,7 @@ public class KeyMappingScreen : MonoBehaviour
 	/// </summary>
 	public virtual void SelectButtonMapping(string mappingToChange)
 	{
+		if (selectedMapping != "") return;
 		selectedMapping = mappingToChange;
 		StartCoroutine(WaitForButtonPress());
 	}
@@ -474,6 +477,7 @@ public class KeyMappingScreen : MonoBehaviour
 				}
 			}
 		}
+		selectedMapping = "";
 	}
 
 	/// <summary>
@@ -529,12 +533,12 @@ public class KeyMappingScreen : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 		// Input.anyKey also fires for keyboard keys and mouse buttons. If the new press is not a
-		// joystick button from 0 to 13, GetAllInput returns "" and that becomes the binding.
+		// joystick button, GetAllInput returns "" and the binding is kept.
 		while (!Input.anyKey)
 		{
 			yield return new WaitForEndOfFrame();
 		}
-		ChangeKeyMapping(GetAllInput(true));
+		if (GetAllInput(true) != "") ChangeKeyMapping(GetAllInput(true));
 		if (selectedMapping == "jumpButtonController")
 		{
 			GameObject.Find("Jump Controller Parent").GetComponent<Button>().interactable = true;
@@ -580,6 +584,7 @@ public class KeyMappingScreen : MonoBehaviour
 				}
 			}
 		}
+		selectedMapping = "";
 	}
 
 	/// <summary>
@@ -595,8 +600,7 @@ public class KeyMappingScreen : MonoBehaviour
 		string output;
 		if (detectControllerInput)
 		{
-			// Only buttons 0 to 13 are polled here, although FindJoystickButtonMatch names buttons
-			// up to 19.
+			// Buttons 0 to 19 are polled, as FindJoystickButtonMatch names them.
 			if (Input.GetKey("joystick button 0"))
 			{
 				stuff += "joystick button 0";
@@ -652,6 +656,13 @@ public class KeyMappingScreen : MonoBehaviour
 			if (Input.GetKey("joystick button 13"))
 			{
 				stuff += "joystick button 13";
+			}
+			for (int n = 14; n <= 19; n++)
+			{
+				if (Input.GetKey("joystick button " + n))
+				{
+					stuff += "joystick button " + n;
+				}
 			}
 			output = stuff;
 		}

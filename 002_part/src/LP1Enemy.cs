@@ -10,9 +10,9 @@ public class LP1Enemy : MonoBehaviour
 	// This script replicates and enemy from the Legacy level pack, how these works is the same besides is it kills the Companion and gains some time
 	
     //Ability values
-    public static float speed = 0.08f;
+    public float speed = 0.08f;
     /// <summary>
-    /// These values are static, so one super-mode enemy changes the speed of every LP1Enemy.
+    /// This value is static, so it is shared by every LP1Enemy.
     /// </summary>
     public static float extraGravity = 5;
     public bool superMode; // Does three twice as much damage to companion
@@ -30,8 +30,7 @@ public class LP1Enemy : MonoBehaviour
         // Increase speed and size
         if (superMode)
         {
-            // The static speed is overwritten, so once any super enemy starts, all LP1 enemies
-            // move at 0.24, three times the base speed.
+            // Only this enemy moves at 0.24, three times the base speed.
             speed = 0.24f;
             gameObject.GetComponent<Transform>().localScale = new Vector3(16, 18.4f, gameObject.GetComponent<Transform>().localScale.z);
         }

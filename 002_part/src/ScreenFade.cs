@@ -46,9 +46,8 @@ public class ScreenFade : MonoBehaviour
 
 		// Fade out
 		for (int b = 0; (b < 255); b++) {
-			// Color channels run from 0 to 1, so blue never reaches 255 and only the 255-step
-			// count ends this loop.
-			if (!((GetComponent<Image>().color.b >= 255))) {
+			// Stops once alpha is full again.
+			if (!((GetComponent<Image>().color.a >= 1))) {
 				Color fadeColor = GetComponent<Image>().color;
 				// Alpha rises at twice the fade-in rate, 0.02 per step.
 				fadeColor.a = (GetComponent<Image>().color.a + (fadeSpeed * 2));

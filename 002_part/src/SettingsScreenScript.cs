@@ -688,8 +688,8 @@ public class SettingsScreenScript : MonoBehaviour
             PlayerPrefs.SetInt("43Support", 0);
             GameObject.Find("Main Camera").GetComponent<MainMenu43Support>().mode43 = false;
         }
-        PlayerPrefs.Save();
         PlayerPrefs.SetInt("ResolutionSetting", resolutionDropdown.value);
+        PlayerPrefs.Save();
     }
 
     public virtual void UpdateFPSSettings()

@@ -33,6 +33,7 @@ public class Spawner : MonoBehaviour
 		InvokeRepeating ("Spawn", warmupTime += 1, interval);
 	}
 	public void Spawn () {
+		if (!allowSpawns) return;
 		// Runs amount times, rounded up when amount is fractional. Zero or a negative amount
 		// spawns nothing, but the particles and sound still play.
 		for (float i = amount - 1; i > -1; i--) {
@@ -67,6 +68,7 @@ public class Spawner : MonoBehaviour
 
 	}
 	public void SpawnParticles () {
+		if (!allowSpawns) return;
 		if (playAudio == true) {
             GetComponent<AudioSource>().Stop();
 			GetComponent<AudioSource>().clip = buildUpAudio;
