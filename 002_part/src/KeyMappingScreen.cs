@@ -538,7 +538,8 @@ public class KeyMappingScreen : MonoBehaviour
 		{
 			yield return new WaitForEndOfFrame();
 		}
-		if (GetAllInput(true) != "") ChangeKeyMapping(GetAllInput(true));
+		string pressed = GetAllInput(true);
+		if (pressed != "") ChangeKeyMapping(pressed);
 		if (selectedMapping == "jumpButtonController")
 		{
 			GameObject.Find("Jump Controller Parent").GetComponent<Button>().interactable = true;
