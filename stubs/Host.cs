@@ -96,7 +96,7 @@ namespace Stubs
 		static void Deliver(GameObject to, GameObject other, bool trigger, Vector2 velocity, string phase)
 		{
 			if (!to || !to.activeInHierarchy) return;
-			object arg = trigger ? (object)(other.GetComponent<Collider2D>() ?? new Collider2D { gameObject = other })
+			object arg = trigger ? other.GetComponent<Collider2D>() ?? new Collider2D { gameObject = other }
 				: new Collision2D { gameObject = other, relativeVelocity = velocity };
 			foreach (MonoBehaviour m in to.components.OfType<MonoBehaviour>().ToList())
 				if (m.enabled) World.Message(m, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", arg);

@@ -215,7 +215,7 @@ public class PlayerLiquidControl : MonoBehaviour
 			liquidAllowed = true;
 			steamAllowed = true;
 			movementAllowed = true;
-			speed = (float)2;
+			speed = 2;
 			scaleFeatures = 1;
 		}
 
@@ -272,10 +272,10 @@ public class PlayerLiquidControl : MonoBehaviour
 			speed = defaultSpeed;
 			// Pushes Liquid 0 to 7 outward in eight directions with 0.1 impulses. Liquid 8 gets no
 			// impulse.
-			liquid0RB.AddForce(new Vector2(0.1f, (float)0), ForceMode2D.Impulse);
-			liquid1RB.AddForce(new Vector2(-0.1f, (float)0), ForceMode2D.Impulse);
-			liquid2RB.AddForce(new Vector2((float)0, 0.1f), ForceMode2D.Impulse);
-			liquid3RB.AddForce(new Vector2((float)0, -0.1f), ForceMode2D.Impulse);
+			liquid0RB.AddForce(new Vector2(0.1f, 0), ForceMode2D.Impulse);
+			liquid1RB.AddForce(new Vector2(-0.1f, 0), ForceMode2D.Impulse);
+			liquid2RB.AddForce(new Vector2(0, 0.1f), ForceMode2D.Impulse);
+			liquid3RB.AddForce(new Vector2(0, -0.1f), ForceMode2D.Impulse);
 			liquid4RB.AddForce(new Vector2(0.1f, 0.1f), ForceMode2D.Impulse);
 			liquid5RB.AddForce(new Vector2(0.1f, -0.1f), ForceMode2D.Impulse);
 			liquid6RB.AddForce(new Vector2(-0.1f, 0.1f), ForceMode2D.Impulse);
@@ -334,7 +334,7 @@ public class PlayerLiquidControl : MonoBehaviour
 			if (SceneManager.GetActiveScene().name == "W9L10" || SceneManager.GetActiveScene().name == "LP2L1" || SceneManager.GetActiveScene().name == "LP2L2" || SceneManager.GetActiveScene().name == "LP2L3" || SceneManager.GetActiveScene().name == "LP2L4" || SceneManager.GetActiveScene().name == "LP2L5" || SceneManager.GetActiveScene().name == "LP2L6" || SceneManager.GetActiveScene().name == "LP2L7" || SceneManager.GetActiveScene().name == "LP2L8" || SceneManager.GetActiveScene().name == "LP2L9" || SceneManager.GetActiveScene().name == "LP2L10")
 			{
 				Color faceColor = faceSprite.color;
-				faceColor.a = (float)0;
+				faceColor.a = 0;
 				faceSprite.color = faceColor;
 			}
 			// ColorLerper is called every 0.01 s, yet its lerp factors use Time.deltaTime.
@@ -352,22 +352,22 @@ public class PlayerLiquidControl : MonoBehaviour
 		public virtual void FixedUpdate()
 		{
 			// Extra gravity is applied every physics step, even while movement is disabled.
-			rb.AddForce(new Vector2((float)0, -extraGravity), ForceMode2D.Force);
+			rb.AddForce(new Vector2(0, -extraGravity), ForceMode2D.Force);
 			if (movementAllowed)
 			{
 				if (goLeft)
 				{
-					rb.AddForce(new Vector2(-speed, (float)0), ForceMode2D.Force);
+					rb.AddForce(new Vector2(-speed, 0), ForceMode2D.Force);
 				}
 				if (goRight)
 				{
-					rb.AddForce(new Vector2(speed, (float)0), ForceMode2D.Force);
+					rb.AddForce(new Vector2(speed, 0), ForceMode2D.Force);
 				}
 				// Steam lift needs both steamAllowed and isSteam, and only applies while movement
 				// is allowed.
 				if (steamAllowed && isSteam)
 				{
-					rb.AddForce(new Vector2((float)0, steamPower), ForceMode2D.Force);
+					rb.AddForce(new Vector2(0, steamPower), ForceMode2D.Force);
 				}
 			}
 		}
@@ -444,7 +444,7 @@ public class PlayerLiquidControl : MonoBehaviour
 					// liquidPower (2). It is rearmed only when leaving liquid or steam.
 					if (bodyslamAllowed)
 					{
-						rb.AddForce(new Vector2((float)0, - liquidPower), ForceMode2D.Impulse);
+						rb.AddForce(new Vector2(0, - liquidPower), ForceMode2D.Impulse);
 						bodyslamAllowed = false;
 					}
 				}
@@ -624,8 +624,8 @@ public class PlayerLiquidControl : MonoBehaviour
 						sprite.color = colorLerper.material.color;
 						// Target scales are 0.4 for the tail and 22 x 22 x 1 for each ear.
 						tailTransform.localScale = Vector3.Lerp(tailTransform.localScale, new Vector3(0.4f, 0.4f, 0.4f), colorFadeTime * 2 * Time.deltaTime);
-						leftEarTransform.localScale = Vector3.Lerp(leftEarTransform.localScale, new Vector3((float)22, (float)22, (float)1), colorFadeTime * 2 * Time.deltaTime);
-						rightEarTransform.localScale = Vector3.Lerp(rightEarTransform.localScale, new Vector3((float)22, (float)22, (float)1), colorFadeTime * 2 * Time.deltaTime);
+						leftEarTransform.localScale = Vector3.Lerp(leftEarTransform.localScale, new Vector3(22, 22, 1), colorFadeTime * 2 * Time.deltaTime);
+						rightEarTransform.localScale = Vector3.Lerp(rightEarTransform.localScale, new Vector3(22, 22, 1), colorFadeTime * 2 * Time.deltaTime);
 					}
 				}
 				// Tail and ear sprites are set to white on every call, whatever colour the body
@@ -674,33 +674,33 @@ public class PlayerLiquidControl : MonoBehaviour
 		{
 			// StopLeft and StopRight do the same thing: they zero horizontal velocity on all nine
 			// blobs and keep the vertical part. Nothing happens before Start has filled liquid0RB.
-			if ((bool)liquid0RB)
+			if (liquid0RB)
 			{
-				liquid0RB.velocity = new Vector2((float)0, liquid0RB.velocity.y);
-				liquid1RB.velocity = new Vector2((float)0, liquid1RB.velocity.y);
-				liquid2RB.velocity = new Vector2((float)0, liquid2RB.velocity.y);
-				liquid3RB.velocity = new Vector2((float)0, liquid3RB.velocity.y);
-				liquid4RB.velocity = new Vector2((float)0, liquid4RB.velocity.y);
-				liquid5RB.velocity = new Vector2((float)0, liquid5RB.velocity.y);
-				liquid6RB.velocity = new Vector2((float)0, liquid6RB.velocity.y);
-				liquid7RB.velocity = new Vector2((float)0, liquid7RB.velocity.y);
-				liquid8RB.velocity = new Vector2((float)0, liquid8RB.velocity.y);
+				liquid0RB.velocity = new Vector2(0, liquid0RB.velocity.y);
+				liquid1RB.velocity = new Vector2(0, liquid1RB.velocity.y);
+				liquid2RB.velocity = new Vector2(0, liquid2RB.velocity.y);
+				liquid3RB.velocity = new Vector2(0, liquid3RB.velocity.y);
+				liquid4RB.velocity = new Vector2(0, liquid4RB.velocity.y);
+				liquid5RB.velocity = new Vector2(0, liquid5RB.velocity.y);
+				liquid6RB.velocity = new Vector2(0, liquid6RB.velocity.y);
+				liquid7RB.velocity = new Vector2(0, liquid7RB.velocity.y);
+				liquid8RB.velocity = new Vector2(0, liquid8RB.velocity.y);
 			}
 		}
 
 		public virtual void StopRight()
 		{
-			if ((bool)liquid0RB)
+			if (liquid0RB)
 			{
-				liquid0RB.velocity = new Vector2((float)0, liquid0RB.velocity.y);
-				liquid1RB.velocity = new Vector2((float)0, liquid1RB.velocity.y);
-				liquid2RB.velocity = new Vector2((float)0, liquid2RB.velocity.y);
-				liquid3RB.velocity = new Vector2((float)0, liquid3RB.velocity.y);
-				liquid4RB.velocity = new Vector2((float)0, liquid4RB.velocity.y);
-				liquid5RB.velocity = new Vector2((float)0, liquid5RB.velocity.y);
-				liquid6RB.velocity = new Vector2((float)0, liquid6RB.velocity.y);
-				liquid7RB.velocity = new Vector2((float)0, liquid7RB.velocity.y);
-				liquid8RB.velocity = new Vector2((float)0, liquid8RB.velocity.y);
+				liquid0RB.velocity = new Vector2(0, liquid0RB.velocity.y);
+				liquid1RB.velocity = new Vector2(0, liquid1RB.velocity.y);
+				liquid2RB.velocity = new Vector2(0, liquid2RB.velocity.y);
+				liquid3RB.velocity = new Vector2(0, liquid3RB.velocity.y);
+				liquid4RB.velocity = new Vector2(0, liquid4RB.velocity.y);
+				liquid5RB.velocity = new Vector2(0, liquid5RB.velocity.y);
+				liquid6RB.velocity = new Vector2(0, liquid6RB.velocity.y);
+				liquid7RB.velocity = new Vector2(0, liquid7RB.velocity.y);
+				liquid8RB.velocity = new Vector2(0, liquid8RB.velocity.y);
 			}
 		}
 
@@ -747,15 +747,15 @@ public class PlayerLiquidControl : MonoBehaviour
 			defaultDistance = 0.2f;
 			liquidDistance = 0.5f;
 			steamDistance = 0.35f;
-			defaultRadius = (float)3;
+			defaultRadius = 3;
 			liquidRadius = 0.9f;
-			defaultSpeed = (float)2;
+			defaultSpeed = 2;
 			liquidSpeed = 5.5f;
 			steamSpeed = 0.25f;
-			correctionDivider = (float)2;
+			correctionDivider = 2;
 			extraGravity = 0.5f;
-			rotationSpeed = (float)2;
-			liquidPower = (float)2;
+			rotationSpeed = 2;
+			liquidPower = 2;
 			steamPower = 2.5f;
 			useMetaballs = true;
 			colorFadeTime = 0.4f;

@@ -362,7 +362,7 @@ public class TitleScreen : MonoBehaviour {
 		
 		// On mobile or when JumpPlugin is present, Section 1 is removed and the other three are
 		// re-centred 200 units apart at -200, 0 and 200.
-		if (Application.isMobilePlatform || (bool)GameObject.Find("JumpPlugin")){
+		if (Application.isMobilePlatform || GameObject.Find("JumpPlugin")){
 			UnityEngine.Object.Destroy(GameObject.Find("Section 1"));
 			
 			var valueX0 = -200;
