@@ -50,7 +50,7 @@ public class FinalLevel : MonoBehaviour
 	public virtual void Start () 
 	{
 		Color companionColor = companionSprite.color;
-		float companionSpriteColor = companionColor.a = 0;
+		companionColor.a = 0;
 		companionSprite.color = companionColor;
 		companionCollider.enabled = false;
 	}
@@ -63,7 +63,7 @@ public class FinalLevel : MonoBehaviour
 	{
 		float liquidLevel = liquid0.position.x;
 		Vector3 textEndTransformPos = textEndTransform.position;
-		float textEndLevel = textEndTransformPos.x = liquidLevel;
+		textEndTransformPos.x = liquidLevel;
 		textEndTransform.position = textEndTransformPos;
 	}
 
@@ -101,67 +101,67 @@ public class FinalLevel : MonoBehaviour
 			Color text1Opacity = text1.color;
 			float text1Alpha = text1Opacity.a -= .01f;
 			Color text1Visibility = text1.color;
-			float text1Hidden = text1Visibility.a = text1Alpha;
+			text1Visibility.a = text1Alpha;
 			text1.color = text1Visibility;
 
 			Color text2Opacity = text2.color;
 			float text2Alpha = text2Opacity.a -= .01f;
 			Color text2Visibility = text2.color;
-			float text2Hidden = text2Visibility.a = text2Alpha;
+			text2Visibility.a = text2Alpha;
 			text2.color = text2Visibility;
 
 			Color text3Opacity = text3.color;
 			float text3Alpha = text3Opacity.a -= .01f;
 			Color text3Visibility = text3.color;
-			float text3Hidden = text3Visibility.a = text3Alpha;
+			text3Visibility.a = text3Alpha;
 			text3.color = text3Visibility;
 
 			Color text4Opacity = text4.color;
 			float text4Alpha = text4Opacity.a -= .01f;
 			Color text4Visibility = text4.color;
-			float text4Hidden = text4Visibility.a = text4Alpha;
+			text4Visibility.a = text4Alpha;
 			text4.color = text4Visibility;
 
 			Color text5Opacity = text5.color;
 			float text5Alpha = text5Opacity.a -= .01f;
 			Color text5Visibility = text5.color;
-			float text5Hidden = text5Visibility.a = text5Alpha;
+			text5Visibility.a = text5Alpha;
 			text5.color = text5Visibility;
 
 			Color text6Opacity = text6.color;
 			float text6Alpha = text6Opacity.a -= .01f;
 			Color text6Visibility = text6.color;
-			float text6Hidden = text6Visibility.a = text6Alpha;
+			text6Visibility.a = text6Alpha;
 			text6.color = text6Visibility;
 
 			Color text7Opacity = text7.color;
 			float text7Alpha = text7Opacity.a -= .01f;
 			Color text7Visibility = text7.color;
-			float text7Hidden = text7Visibility.a = text7Alpha;
+			text7Visibility.a = text7Alpha;
 			text7.color = text7Visibility;
 
 			Color text8Opacity = text8.color;
 			float text8Alpha = text8Opacity.a -= .01f;
 			Color text8Visibility = text8.color;
-			float text8Hidden = text8Visibility.a = text8Alpha;
+			text8Visibility.a = text8Alpha;
 			text8.color = text8Visibility;
 
 			Color text9Opacity = text9.color;
 			float text9Alpha = text9Opacity.a -= .01f;
 			Color text9Visibility = text9.color;
-			float text9Hidden = text9Visibility.a = text9Alpha;
+			text9Visibility.a = text9Alpha;
 			text9.color = text9Visibility;
 
 			Color text10Opacity = text10.color;
 			float text10Alpha = text10Opacity.a -= .01f;
 			Color text10Visibility = text10.color;
-			float text10Hidden = text10Visibility.a = text10Alpha;
+			text10Visibility.a = text10Alpha;
 			text10.color = text10Visibility;
 
 			Color text11Opacity = text11.color;
 			float text11Alpha = text11Opacity.a -= .01f;
 			Color text11Visibility = text11.color;
-			float text11Hidden = text11Visibility.a = text11Alpha;
+			text11Visibility.a = text11Alpha;
 			text11.color = text11Visibility;
 			// WaitForSeconds lasts at least one frame, so a 0.01 s step usually runs once per
 			// frame. From alpha 1 at 0.01 per step, the fade takes about 100 steps, so its speed
@@ -182,7 +182,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -194,7 +194,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -207,7 +207,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -219,7 +219,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -232,7 +232,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -244,7 +244,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -257,7 +257,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -269,7 +269,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -282,7 +282,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -294,7 +294,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -307,7 +307,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -319,7 +319,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -332,7 +332,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -344,7 +344,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -357,7 +357,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -369,7 +369,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -382,7 +382,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -394,7 +394,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -407,7 +407,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -419,7 +419,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -432,7 +432,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -444,7 +444,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -457,7 +457,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -469,7 +469,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -482,7 +482,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -494,7 +494,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -507,7 +507,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -519,7 +519,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -532,7 +532,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .02f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -544,7 +544,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a -= .01f;
 			Color textEndVisibility = textEnd.color;
-			float textEndHidden = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -559,7 +559,7 @@ public class FinalLevel : MonoBehaviour
 			Color textEndOpacity = textEnd.color;
 			float textEndAlpha = textEndOpacity.a += .002f;
 			Color textEndVisibility = textEnd.color;
-			float textEndShow = textEndVisibility.a = textEndAlpha;
+			textEndVisibility.a = textEndAlpha;
 			textEnd.color = textEndVisibility;
 			yield return new WaitForSeconds(.01f);
 		}
@@ -595,7 +595,7 @@ public class FinalLevel : MonoBehaviour
 		Color image = GameObject.Find("Loading Image").GetComponent<Image>().color;
 		// Setting alpha to 1 is needed because assigning Color.black alone keeps whatever alpha
 		// that colour has.
-		float imageFade = image.a = fadeIn;
+		image.a = fadeIn;
 		GameObject.Find("Loading Image").GetComponent<Image>().color = image;
 		
 		// levelUnlock must be set before SaveProgress runs so that the written save includes it.

@@ -265,8 +265,7 @@ public class SettingsScreenScript : MonoBehaviour
             musicVolumeSelector.interactable = false;
             var muteApply = GameObject.Find("Apply Button").GetComponent<Button>();
             var muteApplyNav = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
-            Button obj = muteApply;
-            muteApplyNav.selectOnDown = obj;
+            muteApplyNav.selectOnDown = muteApply;
             GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteApplyNav;
             // The volume updates run before the volumes are forced to 0. Otherwise they would set
             // the volumes back to the stored levels.
@@ -282,11 +281,9 @@ public class SettingsScreenScript : MonoBehaviour
             muteAll = false;
             mainVolumeSelector.interactable = true;
             musicVolumeSelector.interactable = true;
-            var muteMain_Nav = mainVolumeSelector;
-            var muteMain_Nav2 = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
-            Slider s = muteMain_Nav;
-            muteMain_Nav2.selectOnDown = s;
-            GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteMain_Nav2;
+            var muteMainNav = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
+            muteMainNav.selectOnDown = mainVolumeSelector;
+            GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteMainNav;
             menuMusic = GameObject.Find("Menu Music");
             // parseFloat is used so the division by 100 gives a fraction, for example 75 becomes
             // 0.75.
@@ -544,8 +541,7 @@ public class SettingsScreenScript : MonoBehaviour
             PlayerPrefs.SetInt("MuteSetting", 1);
             var muteApply = GameObject.Find("Apply Button").GetComponent<Button>();
             var muteApplyNav = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
-            Button obj = muteApply;
-            muteApplyNav.selectOnDown = obj;
+            muteApplyNav.selectOnDown = muteApply;
             GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteApplyNav;
             AudioListener.volume = 0;
             menuMusic.GetComponent<AudioSource>().volume = 0;
@@ -557,11 +553,9 @@ public class SettingsScreenScript : MonoBehaviour
             mainVolumeSelector.interactable = true;
             musicVolumeSelector.interactable = true;
             PlayerPrefs.SetInt("MuteSetting", 0);
-            var muteMain_Nav = mainVolumeSelector;
-            var muteMain_Nav2 = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
-            Slider s = muteMain_Nav;
-            muteMain_Nav2.selectOnDown = s;
-            GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteMain_Nav2;
+            var muteMainNav = GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation;
+            muteMainNav.selectOnDown = mainVolumeSelector;
+            GameObject.Find("Mute Toggle").GetComponent<Toggle>().navigation = muteMainNav;
             UpdateMainVolumeSetting();
             UpdateMusicVolumeSetting();
         }

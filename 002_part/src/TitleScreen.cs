@@ -122,17 +122,13 @@ public class TitleScreen : MonoBehaviour {
 		settingsScreen.gameObject.SetActive(true);
 		
 		//Go to title screen…
-		int valueY0 = 0;
 		// Only the title sits at y 0. Every other screen starts at screenAwayYAxis, which matches
 		// the exact position checks in Update.
-		titleScreen.localPosition = new Vector3(titleScreen.localPosition.x, valueY0, titleScreen.localPosition.z);
+		titleScreen.localPosition = new Vector3(titleScreen.localPosition.x, 0, titleScreen.localPosition.z);
 		//Set all other menu screens away from our view…
-		int valueY1 = screenAwayYAxis;
-		creditsScreen.localPosition = new Vector3(creditsScreen.localPosition.x, valueY1, creditsScreen.localPosition.z);
-		int valueY2 = screenAwayYAxis;
-		settingsScreen.localPosition = new Vector3(settingsScreen.localPosition.x, valueY2, settingsScreen.localPosition.z);
-		int valueY3 = screenAwayYAxis;
-		extrasScreen.localPosition = new Vector3(extrasScreen.localPosition.x, valueY3, extrasScreen.localPosition.z);
+		creditsScreen.localPosition = new Vector3(creditsScreen.localPosition.x, screenAwayYAxis, creditsScreen.localPosition.z);
+		settingsScreen.localPosition = new Vector3(settingsScreen.localPosition.x, screenAwayYAxis, settingsScreen.localPosition.z);
+		extrasScreen.localPosition = new Vector3(extrasScreen.localPosition.x, screenAwayYAxis, extrasScreen.localPosition.z);
 		
 		// Instantiate names the copy with a "(Clone)" suffix. The Find therefore detects a music
 		// object kept from an earlier load and replays it instead of creating a second one.
@@ -365,17 +361,14 @@ public class TitleScreen : MonoBehaviour {
 		if (Application.isMobilePlatform || GameObject.Find("JumpPlugin")){
 			UnityEngine.Object.Destroy(GameObject.Find("Section 1"));
 			
-			var valueX0 = -200;
 			RectTransform section2 = GameObject.Find("Section 2").GetComponent<RectTransform>();
-			section2.localPosition = new Vector3(valueX0, section2.localPosition.y, section2.localPosition.z);
+			section2.localPosition = new Vector3(-200, section2.localPosition.y, section2.localPosition.z);
 			
-			var valueX1 = 0;
 			RectTransform section3 = GameObject.Find("Section 3").GetComponent<RectTransform>();
-			section3.localPosition = new Vector3(valueX1, section3.localPosition.y, section3.localPosition.z);
+			section3.localPosition = new Vector3(0, section3.localPosition.y, section3.localPosition.z);
 			
-			var valueX2 = 200;
 			RectTransform section4 = GameObject.Find("Section 4").GetComponent<RectTransform>();
-			section4.localPosition = new Vector3(valueX2, section4.localPosition.y, section4.localPosition.z);
+			section4.localPosition = new Vector3(200, section4.localPosition.y, section4.localPosition.z);
 		}
 		
 		// A flag of 1 shows the notice once. The coroutine resets it to 0 after the delay.
@@ -503,11 +496,9 @@ public class TitleScreen : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 		}
 		{
-			var valueX0 = 0;
-			worldList.localPosition = new Vector3(valueX0, worldList.localPosition.y, worldList.localPosition.z);
+			worldList.localPosition = new Vector3(0, worldList.localPosition.y, worldList.localPosition.z);
 			
-			var valueX1 = 0;
-			packList.localPosition = new Vector3(valueX1, packList.localPosition.y, packList.localPosition.z);
+			packList.localPosition = new Vector3(0, packList.localPosition.y, packList.localPosition.z);
 		}
 		
 		while (packList.localPosition.x < 0){
@@ -517,8 +508,7 @@ public class TitleScreen : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 		}
 		{
-			var valueX0 = 0;
-			packList.localPosition = new Vector3(valueX0, packList.localPosition.y, packList.localPosition.z);
+			packList.localPosition = new Vector3(0, packList.localPosition.y, packList.localPosition.z);
 		}
 		
 		// Mathf.Round ends the loop once x is within 0.5 of -100. x is left at that near value
@@ -610,15 +600,12 @@ public class TitleScreen : MonoBehaviour {
 		}
 		
 		{
-			var valueX0 = 1000;
-			worldList.localPosition = new Vector3(valueX0, worldList.localPosition.y, worldList.localPosition.z);
+			worldList.localPosition = new Vector3(1000, worldList.localPosition.y, worldList.localPosition.z);
 			
-			var valueX1 = 1000;
-			worldListCompanion.localPosition = new Vector3(valueX1, worldListCompanion.localPosition.y, worldListCompanion.localPosition.z);
+			worldListCompanion.localPosition = new Vector3(1000, worldListCompanion.localPosition.y, worldListCompanion.localPosition.z);
 			
 			
-			var valueX2 = -1000;
-			packList.localPosition = new Vector3(valueX2, packList.localPosition.y, packList.localPosition.z);
+			packList.localPosition = new Vector3(-1000, packList.localPosition.y, packList.localPosition.z);
 		}
 		
 		// As with the shrink loop, the snap at 0.99 is what lets scale y reach exactly 1 and end
