@@ -19,18 +19,18 @@ public class CheckpointLogic : MonoBehaviour
 			//W3L4
 			if (SceneManager.GetActiveScene().name == "W3L4") {
 				int floorZ1 = 122;
-				Quaternion variableA3 = GameObject.Find("Turning Floor 1").transform.rotation;
+				Quaternion floor1Rotation = GameObject.Find("Turning Floor 1").transform.rotation;
 				// Sets the raw quaternion z component to 122, not an angle in degrees.
-				variableA3.z = floorZ1;
-				GameObject.Find("Turning Floor 1").transform.rotation = variableA3;
+				floor1Rotation.z = floorZ1;
+				GameObject.Find("Turning Floor 1").transform.rotation = floor1Rotation;
 				int floorZ2 = 122;
-				Quaternion variableB4 = GameObject.Find("Turning Floor 2").transform.rotation;
-				variableB4.z = floorZ2;
-				GameObject.Find("Turning Floor 2").transform.rotation = variableB4;
+				Quaternion floor2Rotation = GameObject.Find("Turning Floor 2").transform.rotation;
+				floor2Rotation.z = floorZ2;
+				GameObject.Find("Turning Floor 2").transform.rotation = floor2Rotation;
 				int floorZ3 = 122;
-				Quaternion variableC5 = GameObject.Find("Turning Floor 3").transform.rotation;
-				variableC5.z = floorZ3;
-				GameObject.Find("Turning Floor 3").transform.rotation = variableC5;
+				Quaternion floor3Rotation = GameObject.Find("Turning Floor 3").transform.rotation;
+				floor3Rotation.z = floorZ3;
+				GameObject.Find("Turning Floor 3").transform.rotation = floor3Rotation;
 			}
 			if (SceneManager.GetActiveScene().name == "W3L7") {
 				GameObject.Find("Edge Cup Horisontal").transform.position = new Vector3(28.64f, 58.19f, 0);
