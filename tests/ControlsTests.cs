@@ -25,7 +25,7 @@ public class ControlsTests : GameTest
 		Host.Frame();
 	}
 
-	// Job 5: the jump key rebound to J on the mapping screen is kept and jumps in a level.
+	// The jump key rebound to J on the mapping screen is kept and jumps in a level.
 	[Fact]
 	public void AReboundKeyIsKeptAndJumpsInALevel()
 	{
@@ -58,7 +58,7 @@ public class ControlsTests : GameTest
 		Assert.Equal("J", Label("Jump Key Main Text"));
 	}
 
-	// Job 5: the controller group, a gamepad button rebound (labelled for the platform), and back.
+	// The controller group, a gamepad button rebound (labelled for the platform), and back.
 	// A key press keeps the binding, and a second row clicked while one waits is ignored.
 	[Fact]
 	public void AGamepadButtonIsReboundInTheControllerGroup()
@@ -105,7 +105,7 @@ public class ControlsTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 9: right moves the bodies and stops them on release; steam into liquid and back, each in its
+	// Right moves the bodies and stops them on release; steam into liquid and back, each in its
 	// own colour; jump and its pause.
 	[Fact]
 	public void TheKeysMoveSwitchFormAndJump()
@@ -150,7 +150,7 @@ public class ControlsTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 9: the pause key stops time and resumes it; without control no key acts.
+	// The pause key stops time and resumes it; without control no key acts.
 	[Fact]
 	public void PauseStopsTimeAndNoKeyActsWithoutControl()
 	{

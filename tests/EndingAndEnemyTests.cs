@@ -11,7 +11,7 @@ public class EndingAndEnemyTests : GameTest
 	SaveProgress Progress { get { return GameObject.Find("Save Progress").GetComponent<SaveProgress>(); } }
 	string Saved { get { return File.ReadAllText(Path.Combine(data, "savedata.sav")); } }
 
-	// Job 11: the final door plays the ending lines, saves levelUnlock 90 and rolls the credits,
+	// The final door plays the ending lines, saves levelUnlock 90 and rolls the credits,
 	// which go back to the Main Menu and its unlock notice.
 	[Fact]
 	public void FinalDoorEndsInCreditsThenTheMenu()
@@ -35,7 +35,7 @@ public class EndingAndEnemyTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 11: each reverse-pack door leads one level down and raises levelUnlockReset; LP2L1's
+	// Each reverse-pack door leads one level down and raises levelUnlockReset; LP2L1's
 	// fades to the goodbye text and LP2 Credits, whose story ends in the Main Menu.
 	[Fact]
 	public void ReversePackDoorsLeadDownToItsCredits()
@@ -73,7 +73,7 @@ public class EndingAndEnemyTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 11: reaching W2L7's checkpoint puts the edge cup back; nothing else moves it.
+	// Reaching W2L7's checkpoint puts the edge cup back; nothing else moves it.
 	[Fact]
 	public void CheckpointPutsTheCupBack()
 	{
@@ -103,7 +103,7 @@ public class EndingAndEnemyTests : GameTest
 		return enemy;
 	}
 
-	// Job 12: the enemy walks left by its speed each physics step, turns at a wall with a hop,
+	// The enemy walks left by its speed each physics step, turns at a wall with a hop,
 	// and a player's stomp kills it: it shrinks and fades, and is gone after 0.3 s.
 	[Fact]
 	public void EnemyPatrolsTurnsAndDiesByAStomp()
@@ -141,7 +141,7 @@ public class EndingAndEnemyTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 12: a turn blocks another for 0.1 s; other enemies and buttons turn it too; its switch
+	// A turn blocks another for 0.1 s; other enemies and buttons turn it too; its switch
 	// trigger turns it at a floor, once per floor, and once at a corner however long it stays
 	// there; a hazard kill is not the player's.
 	[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 public class IntroTests : GameTest
 {
-	// Job 1: the intro fades in and out, shows "Text" and ends in the Main Menu at 120 fps.
+	// The intro fades in and out, shows "Text" and ends in the Main Menu at 120 fps.
 	[Fact]
 	public void IntroFadesAndLoadsTheMainMenu()
 	{

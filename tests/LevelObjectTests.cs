@@ -23,7 +23,7 @@ public class LevelObjectTests : GameTest
 		return wall;
 	}
 
-	// Job 13: a player-only button ignores the companion, slides down under the player and turns
+	// A player-only button ignores the companion, slides down under the player and turns
 	// "Firewall" off, once.
 	[Fact]
 	public void PlayerButtonSlidesAndOpensTheFirewall()
@@ -235,7 +235,7 @@ public class LevelObjectTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 13: a wall decoration tilts itself by 0 to 79 degrees and drops its script.
+	// A wall decoration tilts itself by 0 to 79 degrees and drops its script.
 	[Fact]
 	public void WallDecorationsTiltUpTo79Degrees()
 	{
@@ -251,7 +251,7 @@ public class LevelObjectTests : GameTest
 		}
 	}
 
-	// Job 14: a world's background particles stay in its own levels, go elsewhere; ColorChanger
+	// A world's background particles stay in its own levels, go elsewhere; ColorChanger
 	// colours by the scene's world and reports a scene it doesn't know.
 	[Fact]
 	public void SceneLookFollowsTheWorld()

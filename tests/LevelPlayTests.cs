@@ -18,7 +18,7 @@ public class LevelPlayTests : GameTest
 		if (Health.vulnerable) Health.GetHit(damage);
 	}
 
-	// Job 10: a hit at full health costs one, meows, flashes the bodies red three times and
+	// A hit at full health costs one, meows, flashes the bodies red three times and
 	// fades the third health icon; the player is vulnerable again once the flash ends.
 	[Fact]
 	public void HitFlashesRedAndLeavesTwo()
@@ -43,7 +43,7 @@ public class LevelPlayTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 10: a fatal hit reloads the level after the fade; once the checkpoint is reached, a
+	// A fatal hit reloads the level after the fade; once the checkpoint is reached, a
 	// fatal hit puts the bodies back at it with full health in the same scene.
 	[Fact]
 	public void DeathReloadsOrReturnsToTheCheckpoint()
@@ -84,7 +84,7 @@ public class LevelPlayTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 11: the door of W1L4 loads W1L5, saves levelUnlock 4 and clears the checkpoint; the
+	// The door of W1L4 loads W1L5, saves levelUnlock 4 and clears the checkpoint; the
 	// door of W1L10 (in a later game on that save) unlocks world 1 and goes to W2L1.
 	[Fact]
 	public void DoorLoadsTheNextLevelAndWorld()
@@ -108,7 +108,7 @@ public class LevelPlayTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 12: an LP1Enemy that runs into the companion takes 5 of its time, a super one 10
+	// An LP1Enemy that runs into the companion takes 5 of its time, a super one 10
 	// (and is bigger and faster, while the other keeps its speed).
 	[Fact]
 	public void LP1EnemyTakesTimeFromTheCompanion()

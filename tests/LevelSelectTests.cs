@@ -18,7 +18,7 @@ public class LevelSelectTests : GameTest
 
 	static LevelSelectMenu Menu { get { return GameObject.Find("Level Select Canvas").GetComponent<LevelSelectMenu>(); } }
 
-	// Job 3: Start opens the level select; world 2 opens up to one past the progress; a level loads.
+	// Start opens the level select; world 2 opens up to one past the progress; a level loads.
 	[Fact]
 	public void StartOpensTheLevelSelectAndALevelLoads()
 	{

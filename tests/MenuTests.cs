@@ -10,7 +10,7 @@ public class MenuTests : GameTest
 	static float Y(string name) { return Scenes.Find(name).transform.localPosition.y; }
 	static AudioSource Music { get { return GameObject.Find("Music(Clone)").GetComponent<AudioSource>(); } }
 
-	// Job 2: below levelUnlock 89 the Extras button is gone; the unlock notice shows after a
+	// Below levelUnlock 89 the Extras button is gone; the unlock notice shows after a
 	// second and goes; settings slide in and Cancel slides them out; Exit quits.
 	[Fact]
 	public void TitleScreenShowsNoticeSlidesSettingsAndQuits()
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 2 rules: packs 1 and 2 are locked below levelUnlock 89 and open at 89, where the Extras
+	// Packs 1 and 2 are locked below levelUnlock 89 and open at 89, where the Extras
 	// button stays; without the flag no notice shows.
 	[Fact]
 	public void PacksAndExtrasOpenAtLevelUnlock89()
@@ -63,7 +63,7 @@ public class MenuTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 4: first launch writes the defaults; toggles, volume, mute and resolution store and
+	// First launch writes the defaults; toggles, volume, mute and resolution store and
 	// apply; CloseButton saves and slides the screen back.
 	[Fact]
 	public void SettingsStoreAndApplyEachPreference()
@@ -115,7 +115,7 @@ public class MenuTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 4 rules: a muted save starts muted with the sliders locked; unmuting restores the stored
+	// A muted save starts muted with the sliders locked; unmuting restores the stored
 	// volume; a save without 43Support has its resolution index remapped once.
 	[Fact]
 	public void SettingsRestoreMuteAndRemapAnOldResolution()
@@ -145,7 +145,7 @@ public class MenuTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 6: the kept music plays w1L1 in W1L1, is silent in the Main Menu and stops in a scene it
+	// The kept music plays w1L1 in W1L1, is silent in the Main Menu and stops in a scene it
 	// doesn't know; ContinousPlay restarts its stopped sound.
 	[Fact]
 	public void MusicFollowsTheSceneAndContinousPlayRestarts()

@@ -15,7 +15,7 @@ public class ProgressTests : GameTest
 
 	static SaveProgress Progress { get { return GameObject.Find("Save Progress").GetComponent<SaveProgress>(); } }
 
-	// Job 7: the title loads the file, a higher legacy PlayerPrefs value raises it and is saved
+	// The title loads the file, a higher legacy PlayerPrefs value raises it and is saved
 	// back, a lower one doesn't; the progress is kept into a level, and quitting writes the file.
 	[Fact]
 	public void TitleLoadsRaisesAndQuitSavesProgress()
@@ -38,7 +38,7 @@ public class ProgressTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 7, cloud branch: with the store's plugin the cloud values replace the file's (even a
+	// With the store's plugin the cloud values replace the file's (even a
 	// higher PlayerPrefs one is ignored); a missing cloud key leaves every file value.
 	[Fact]
 	public void PluginTakesCloudValuesOrKeepsTheFile()
@@ -66,7 +66,7 @@ public class ProgressTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 8: the title's achievement check unlocks what levelUnlock 19 has earned, worlds 1 and 2.
+	// The title's achievement check unlocks what levelUnlock 19 has earned, worlds 1 and 2.
 	[Fact]
 	public void AchievementCheckUnlocksEarnedWorlds()
 	{
@@ -79,7 +79,7 @@ public class ProgressTests : GameTest
 		Assert.Empty(Errors);
 	}
 
-	// Job 8: a run starts when W1L1 is left; a death loses NO_DEATHS, and the ending grants
+	// A run starts when W1L1 is left; a death loses NO_DEATHS, and the ending grants
 	// NO_ENEMIES_KILLED (no stomp) and world 9.
 	[Fact]
 	public void RunWithADeathEarnsOnlyNoEnemiesKilled()
